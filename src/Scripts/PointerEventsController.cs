@@ -36,7 +36,7 @@ public class PointerEventsController : MonoBehaviour, IPointerEnterHandler, IPoi
     public void OnPointerClick(PointerEventData eventData)
     {
         // check if not in sync mode, if they're sending a command, and if not disabled
-        if(cmdNetwork.cnState == CommandNetwork.CommandNetworkState.Listening && !disabled)
+        if(cmdNetwork.cnState == CommandNetwork.CommandNetworkState.Active && !disabled)
         {
             gameManager.SetSatellite(buttonNum);
             gameManager.SetActivatedButton(gameObject);

@@ -75,7 +75,7 @@ public class AlienFighterSpawner : MonoBehaviour
                 else
                 {
                     //Determines whether the missile is launched above or below the spawner.
-                    attack = rnd.Next(1, 2);
+                    attack = rnd.Next(1, 3);
                     if (attack == 1)
                     {
                         newPos.y += 5;
