@@ -81,7 +81,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             pressed.UnionWith(pressedNext);
             pressedNext.Clear();
-            foreach (var behaviour in Live<MonoBehaviour>().Where(b => !b.started).ToList())
+            foreach (var behaviour in Live<MonoBehaviour>().FindAll(b => !b.started))
             {
                 behaviour.started = true;
                 Send(behaviour, "Start");
@@ -149,7 +149,7 @@ namespace UnityEngine
         /// <summary>
         /// The live components of type T on the active objects of the scene.
         /// </summary>
-        internal static IEnumerable<T> Live<T>()
+        internal static List<T> Live<T>()
         {
             return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
         }
@@ -227,7 +227,7 @@ namespace UnityEngine
                     body.transform.position += new Vector3(body.velocity.x, body.velocity.y) * Time.deltaTime;
                 }
             }
-            var colliders = Live<CircleCollider2D>().ToList();
+            var colliders = Live<CircleCollider2D>();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {
