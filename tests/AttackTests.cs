@@ -10,7 +10,7 @@ using static Play;
 public class AttackTests
 {
     [Fact]
-    public void StoppedSpawnerFiresMissilesAboveAndBelowAndPowerShots()
+    public void StoppedSpawnerFiresMissilesAboveAndBelowTurnedFortyFiveDegreesAndPowerShots()
     {
         NewGame();
         Spawner().transform.position = new Vector3(16.5f, 0);
@@ -21,7 +21,10 @@ public class AttackTests
             Type("wait 0.02");
             foreach (var missile in Object.FindObjectsOfType<Missile>().Where(seen.Add))
             {
-                sides.Add(missile.transform.position.y - Spawner().transform.position.y);
+                var side = missile.transform.position.y - Spawner().transform.position.y;
+                var heading = missile.transform.rotation * new Vector3(1, 0);
+                sides.Add(side);
+                Assert.InRange(System.Math.Atan2(heading.y, heading.x) * Mathf.Rad2Deg, 9 * side - 2, 9 * side + 2);
             }
         }
 

@@ -79,12 +79,12 @@ public class AlienFighterSpawner : MonoBehaviour
                     if (attack == 1)
                     {
                         newPos.y += 5;
-                        newRotation.z += 45;
+                        newRotation *= Quaternion.Euler(0, 0, 45);
                     }
                     else if(attack == 2)
                     {
                         newPos.y -= 5;
-                        newRotation.z -= 45;
+                        newRotation *= Quaternion.Euler(0, 0, -45);
                     }
 
                     var newMissile = Instantiate(missile, newPos, newRotation);
