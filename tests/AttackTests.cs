@@ -24,7 +24,8 @@ public class AttackTests
                 var side = missile.transform.position.y - Spawner().transform.position.y;
                 var heading = missile.transform.rotation * new Vector3(1, 0);
                 sides.Add(side);
-                Assert.InRange(System.Math.Atan2(heading.y, heading.x) * Mathf.Rad2Deg, 9 * side - 2, 9 * side + 2);
+                var turn = 45 * System.Math.Sign(side);
+                Assert.InRange(System.Math.Atan2(heading.y, heading.x) * Mathf.Rad2Deg, turn - 2, turn + 2);
             }
         }
 
