@@ -11,12 +11,10 @@ public class Powershot : MonoBehaviour
     {
         Vector3 dir = Vector3.zero - gameObject.transform.position;
         gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(dir.x, dir.y).normalized * 4.0f;
-        Quaternion reset = transform.rotation;
         if (gameObject.transform.position.x < 0.0f)
         {
             gameObject.GetComponent<SpriteRenderer>().flipX = true;
         }
-        transform.rotation = reset;
         AudioSource.PlayClipAtPoint(fireSound, gameObject.transform.position);
     }
 

@@ -99,8 +99,7 @@ public class SatelliteAbilities : MonoBehaviour
                 Rigidbody2D clone = Instantiate(shot, shotSpawn.position, transform.rotation);
                 Vector3 dir = transform.position;
                 dir = dir + dir.normalized;
-                Vector2 rndVec;
-                rndVec = new Vector2();
+                Vector2 rndVec = new Vector2();
                 rndVec.x = dir.x + rnd.Next(-3, 3);
                 rndVec.y = dir.y + rnd.Next(-3, 3);
                 float angle = Mathf.Atan2(rndVec.y, rndVec.x) * Mathf.Rad2Deg;
@@ -117,7 +116,7 @@ public class SatelliteAbilities : MonoBehaviour
         float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
         Quaternion rotation = Quaternion.Euler(0, 0, angle);
         Vector3 spawn = gameObject.transform.position + (new Vector3(dir.x, dir.y, -1.0f)).normalized;
-        Rigidbody2D clone = Instantiate(shield, spawn, rotation) as Rigidbody2D;
+        Rigidbody2D clone = Instantiate(shield, spawn, rotation);
         clone.transform.parent = gameObject.transform;
         CooldownRemaining += ShieldCooldown;
         Cooldown = true;

@@ -245,9 +245,8 @@ public class GameManager : MonoBehaviour
             case "Satellite 1":
                 pec = button1.GetComponent<PointerEventsController>();
                 pec.DisableSprite(true);
-                GameObject temp = button1;
 
-                if (cmdNetwork.cnState == CommandNetwork.CommandNetworkState.Commanding && activatedButton == temp)
+                if (cmdNetwork.cnState == CommandNetwork.CommandNetworkState.Commanding && activatedButton == button1)
                 {
                     cmdNetwork.ExitCommand(true);
                 }
@@ -255,9 +254,8 @@ public class GameManager : MonoBehaviour
             case "Satellite 2":
                 pec = button2.GetComponent<PointerEventsController>();
                 pec.DisableSprite(true);
-                temp = button2;
 
-                if (cmdNetwork.cnState == CommandNetwork.CommandNetworkState.Commanding && activatedButton == temp)
+                if (cmdNetwork.cnState == CommandNetwork.CommandNetworkState.Commanding && activatedButton == button2)
                 {
                     cmdNetwork.ExitCommand(true);
                 }
@@ -265,9 +263,8 @@ public class GameManager : MonoBehaviour
             case "Satellite 3":
                 pec = button3.GetComponent<PointerEventsController>();
                 pec.DisableSprite(true);
-                temp = button3;
 
-                if (cmdNetwork.cnState == CommandNetwork.CommandNetworkState.Commanding && activatedButton == temp)
+                if (cmdNetwork.cnState == CommandNetwork.CommandNetworkState.Commanding && activatedButton == button3)
                 {
                     cmdNetwork.ExitCommand(true);
                 }
@@ -275,9 +272,8 @@ public class GameManager : MonoBehaviour
             case "Satellite 4":
                 pec = button4.GetComponent<PointerEventsController>();
                 pec.DisableSprite(true);
-                temp = button4;
 
-                if (cmdNetwork.cnState == CommandNetwork.CommandNetworkState.Commanding && activatedButton == temp)
+                if (cmdNetwork.cnState == CommandNetwork.CommandNetworkState.Commanding && activatedButton == button4)
                 {
                     cmdNetwork.ExitCommand(true);
                 }
