@@ -88,8 +88,8 @@ public class AlienFighterSpawner : MonoBehaviour
                     }
 
                     var newMissile = Instantiate(missile, newPos, newRotation);
-                    var nmui = newMissile.GetComponent<Missile>();
-                    nmui.Path(attack);
+                    var missileScript = newMissile.GetComponent<Missile>();
+                    missileScript.Path(attack);
                 }
                 timeSinceLastSpawn = 0;
             }
@@ -143,21 +143,21 @@ public class AlienFighterSpawner : MonoBehaviour
             if (health <= 0)
             {
                 AudioSource.PlayClipAtPoint(explosionSound, Camera.main.transform.position);
-                Vector3 Temp = transform.position;
+                Vector3 respawnPosition = transform.position;
                 health = 75;
                 
                 if (rnd.Next(0, 2) == 1)
                 {
-                    Temp.x = 45;
+                    respawnPosition.x = 45;
                     gameObject.GetComponent<SpriteRenderer>().flipX = false;
                 }
                 else
                 {
-                    Temp.x = -45;
+                    respawnPosition.x = -45;
                     gameObject.GetComponent<SpriteRenderer>().flipX = true;
                 }
 
-                transform.position = Temp;
+                transform.position = respawnPosition;
                 isMoving = true;
                     
                 var dir = new Vector2(-transform.position.x, -transform.position.y).normalized;

@@ -109,10 +109,10 @@ public class CommandNetwork : MonoBehaviour
     /// <summary>
     /// Sets the state of the command network.
     /// </summary>
-    /// <param name="active">The name of the new state.</param>
-    public void SetState(string active)
+    /// <param name="state">The name of the new state.</param>
+    public void SetState(string state)
     {
-        switch(active)
+        switch(state)
         {
             case "Active":
                 cnState = CommandNetworkState.Active;
